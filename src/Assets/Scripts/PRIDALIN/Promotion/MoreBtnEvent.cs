@@ -1,0 +1,12 @@
+using UnityEngine;
+using PRIDALIN;
+
+
+
+public class MoreBtnEvent : MonoBehaviour {
+
+	void OnMouseUpAsButton () {
+        if (InputX.enabled) {
+        }
+	}
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+using System.Collections;
+using PRIDALIN;
+public class BackToMap : MonoBehaviour 
+{
+	public AudioClip ButtonClip;
+	Vector3 pos;
+	void Start()
+	{
+		pos=transform.localScale;
+	}
+	void OnMouseDown()
+	{
+		transform.localScale=new Vector3(pos.x+0.1f,pos.y+0.1f,pos.z);
+	}
+	void OnMouseUp()
+	{
+		transform.localScale=new Vector3(pos.x-0.1f,pos.y-0.1f,pos.z);
+	}
+	void OnMouseUpAsButton()
+	{
+		transform.localScale=new Vector3(pos.x-0.1f,pos.y-0.1f,pos.z);
+		if(InputX.enabled)
+		{
+			AudioManager.Instance.PlayOneShotAudio(ButtonClip);
+			StartCoroutine(ButtonEffect());
+			GetComponent<BoxCollider>().enabled=false;
+		}
+	}
+	IEnumerator ButtonEffect()
+	{
+		transform.localScale=new Vector3(transform.localScale.x -0.2f , transform.localScale.y-0.2f, transform.localScale.z) ;
+		yield return new WaitForSeconds(0.3f);
+		transform.localScale=new Vector3(transform.localScale.x+0.2f , transform.localScale.y+0.2f, transform.localScale.z) ;
+		yield return new WaitForSeconds(0.2f);
+		GetComponent<BoxCollider>().enabled=true;
+		Application.LoadLevel("UI_SCENE_CARRACING");
+	}
+}
