@@ -96,7 +96,7 @@ public class CircularScroll : MonoBehaviour {
         {
 			PlayerPrefs.SetFloat("maxValAccessories",maxPoint);
             PlayerPrefs.SetFloat("minValAccessories",minPoint);
-			PlayerPrefs.SetInt ("noOfActiveAccesories", 0);
+			PlayerPrefs.SetInt ("noOfActiveAccessories", 0);
         }
         else
         {

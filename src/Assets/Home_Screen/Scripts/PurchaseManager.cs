@@ -131,7 +131,7 @@ public class PurchaseManager : MonoBehaviour
                                 PlayerPrefs.SetInt("tirePrice", tirePrice);
                                 CircularScrollTire.maxPoint -= -1.5f;
                                 CircularScrollTire.minPoint -= 1.5f;
-                                PlayerPrefs.SetFloat("0.04", CircularScrollTire.maxPoint);
+                                PlayerPrefs.SetFloat("maxValTire", CircularScrollTire.maxPoint);
                                 PlayerPrefs.SetFloat("minValTire", CircularScrollTire.minPoint);                                
                                 CircularTireScript.enabled = true;
                                 

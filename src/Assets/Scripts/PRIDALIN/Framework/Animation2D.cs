@@ -1,0 +1,115 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace PRIDALIN
+{
+    // Moves a transform's position, local position, local scale or euler angles to a target along a curve.
+    public class Animation2D : MonoBehaviour
+    {
+        public enum AnimationMode { Position, LocalPosition, LocalScale, EulerAngles }
+
+        class Tween
+        {
+            public Transform target;
+            public AnimationMode mode;
+            public Vector3 from, to;
+            public float startsAt, duration, elapsed;
+            public bool delayed;
+            public PRIDALINAnimationCurve curve;
+        }
+
+        static Animation2D runner;
+        readonly List<Tween> tweens = new List<Tween>();
+
+        public static void DoAnimate(Transform target, Vector3 to, AnimationMode mode, bool ignoreTimeScale, float delay, PRIDALINAnimationCurve curve, float duration)
+        {
+            DoAnimate(target, to, mode, ignoreTimeScale, delay, curve, duration, Vector3.one);
+        }
+
+        // ignoreTimeScale false: the animation runs on game time. axes Vector3.one: every axis moves.
+        // A new animation of the same transform and mode replaces the running one.
+        public static void DoAnimate(Transform target, Vector3 to, AnimationMode mode, bool ignoreTimeScale, float delay, PRIDALINAnimationCurve curve, float duration, Vector3 axes)
+        {
+            if (!runner)
+            {
+                var go = new GameObject("Animation2D");
+                DontDestroyOnLoad(go);
+                runner = go.AddComponent<Animation2D>();
+            }
+            runner.tweens.RemoveAll(t => t.target == target && t.mode == mode);
+            runner.tweens.Add(new Tween { target = target, mode = mode, to = to, startsAt = Time.time + delay, delayed = delay > 0, duration = duration, curve = curve, from = Get(target, mode) });
+        }
+
+        static Vector3 Get(Transform t, AnimationMode mode)
+        {
+            switch (mode)
+            {
+                case AnimationMode.Position: return t.position;
+                case AnimationMode.LocalPosition: return t.localPosition;
+                case AnimationMode.LocalScale: return t.localScale;
+                default: return t.eulerAngles;
+            }
+        }
+
+        static void Set(Transform t, AnimationMode mode, Vector3 value)
+        {
+            switch (mode)
+            {
+                case AnimationMode.Position: t.position = value; break;
+                case AnimationMode.LocalPosition: t.localPosition = value; break;
+                case AnimationMode.LocalScale: t.localScale = value; break;
+                default: t.eulerAngles = value; break;
+            }
+        }
+
+        // Steps after the scripts' Update each frame, so an animated value wins over one a script sets every frame.
+        void Awake()
+        {
+            StartCoroutine(Run());
+        }
+
+        IEnumerator Run()
+        {
+            while (true)
+            {
+                Step();
+                yield return null;
+            }
+        }
+
+        void Step()
+        {
+            foreach (var tween in tweens.ToArray())
+            {
+                if (!tween.target)
+                {
+                    tweens.Remove(tween);
+                    continue;
+                }
+                if (Time.time < tween.startsAt) continue;
+                if (tween.delayed)
+                {
+                    tween.delayed = false;
+                    tween.from = Get(tween.target, tween.mode);
+                }
+                tween.elapsed += Time.deltaTime;
+                if (Time.time - tween.startsAt >= tween.duration)
+                {
+                    // The last step lands exactly on from*(1-c) + to*c, so a linear curve ends exactly on the target.
+                    float c = Evaluate(tween.curve, 1);
+                    Set(tween.target, tween.mode, tween.from * (1 - c) + tween.to * c);
+                    tweens.Remove(tween);
+                }
+                else
+                {
+                    float t = Math.Min(tween.elapsed / tween.duration, 1);
+                    Set(tween.target, tween.mode, tween.from + (tween.to - tween.from) * Evaluate(tween.curve, t));
+                }
+            }
+        }
+
+        static float Evaluate(PRIDALINAnimationCurve curve, float t) => curve == null ? t : curve.Evaluate(t);
+    }
+}
