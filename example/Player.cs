@@ -117,21 +117,18 @@ namespace Example
         // Where a player taps to reach the object: through the top camera whose ray hits it there, else where it shows.
         Vector3? ScreenPoint(string name)
         {
-            var target = Find(name);
-            if (target == null || !target.activeInHierarchy)
-            {
-                output.WriteLine(name + " is not there");
-                return null;
-            }
             Vector3? shown = null;
-            var cameras = Engine.Objects.Select(o => o.GetComponent<Camera>()).Where(c => c != null && c.enabled && c.gameObject.activeInHierarchy);
-            foreach (var camera in cameras.OrderByDescending(c => c.depth))
+            var cameras = Engine.Objects.Select(o => o.GetComponent<Camera>()).Where(c => c != null && c.enabled && c.gameObject.activeInHierarchy).OrderByDescending(c => c.depth).ToList();
+            foreach (var target in Engine.Objects.Where(o => o.name == name && o.activeInHierarchy).ToList())
             {
-                var point = camera.WorldToScreenPoint(target.transform.position);
-                if (point.x < 0 || point.x >= Screen.width || point.y < 0 || point.y >= Screen.height) continue;
-                point.z = 0;
-                if (Physics.Raycast(camera.ScreenPointToRay(point), out RaycastHit hit) && hit.collider.gameObject == target) return point;
-                shown ??= point;
+                foreach (var camera in cameras)
+                {
+                    var point = camera.WorldToScreenPoint(target.transform.position);
+                    if (point.x < 0 || point.x >= Screen.width || point.y < 0 || point.y >= Screen.height) continue;
+                    point.z = 0;
+                    if (Physics.Raycast(camera.ScreenPointToRay(point), out RaycastHit hit) && hit.collider.gameObject == target) return point;
+                    shown ??= point;
+                }
             }
             if (shown == null) output.WriteLine(name + " is not on screen");
             return shown;

@@ -119,7 +119,7 @@ namespace Tests
             Assert.True(CollisionManaging.readyFan);
             Assert.Equal("panuRotation ", Script<Animator>("panu1").ToString());
             game.Play("tap polySurface76");
-            Assert.True(Script<Animator>("Fan").GetBool("fanReady"));
+            Assert.EndsWith(" fanReady", Script<Animator>("Fan").ToString());
             game.Play("tap polySurface76", "wait 0.6", "tap ReturnToGarage", "wait 1.5");
             Assert.True(Active("Main Camera") && Active("UIButton"));
             Assert.False(Active("enginePopup"));

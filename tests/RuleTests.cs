@@ -100,7 +100,7 @@ namespace Tests
         public void TheEngineWontStartWhileTheBatteryNeedsCharging()
         {
             CheckedIn(1).Play("tap enginePopup", "wait 1.5", "tap polySurface76");
-            Assert.False(Script<Animator>("Fan").GetBool("fanReady") || Script<Animator>("Fan").GetBool("fanNotReady"));
+            Assert.Equal(" ", Script<Animator>("Fan").ToString());
         }
 
         [Fact]

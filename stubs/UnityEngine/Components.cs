@@ -91,7 +91,6 @@ namespace UnityEngine
         }
 
         public void SetFloat(string propertyName, float value) => floats[propertyName] = value;
-        public float GetFloat(string propertyName) => floats.TryGetValue(propertyName, out var v) ? v : 0;
     }
 
     public class Texture : Object { }
@@ -166,7 +165,6 @@ namespace UnityEngine
 
         public void SetTrigger(string name) => triggers.Add(name);
         public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
 
         // For the host: the triggers set so far and the bools that are on.
         public override string ToString() => string.Join(",", triggers) + " " + string.Join(",", bools.Where(b => b.Value).Select(b => b.Key));

@@ -53,13 +53,13 @@ namespace UnityEngine
         public static float GetFloat(string key) => values.TryGetValue(key, out var v) && v is float f ? f : 0;
         public static void SetInt(string key, int value) => values[key] = value;
         public static void SetFloat(string key, float value) => values[key] = value;
-        public static void DeleteAll() => values.Clear();
+        internal static void DeleteAll() => values.Clear();
     }
 
     public static class Random
     {
         static System.Random generator = new System.Random(0);
-        public static void InitState(int seed) => generator = new System.Random(seed);
+        internal static void InitState(int seed) => generator = new System.Random(seed);
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
         public static float Range(float min, float max) => min + (max - min) * (float)(generator.Next(0, 1 << 24) / (double)((1 << 24) - 1));
     }
