@@ -34,9 +34,7 @@ namespace Example
             var racingButton = Button("MoveToRacing", ui, 9.5f, -5, 0, 1.5f, 1.5f);
             var pointsText = Text("PointsText", ui, -9, 3, 0, "15");
 
-            var loading = Off(Obj("Loading", null, 0, 0, -3));
-            var loadScenes = loading.AddComponent<_LoadScenes>();
-            loadScenes.LoadingImage = Quad("LoadingImage", loading, 0, 0, 0, 22, 12).transform;
+            var loadScenes = LoadingScreen();
 
             // Entry: shutters, chains, the cars parked out of sight, and the service popups that follow the checked-in car
             var frontShutter = Quad("FrontShutter", null, -26, 3, 7, 4, 8);

@@ -12,9 +12,7 @@ namespace Example
         {
             var click = Clip("Click");
             Camera("Main Camera", null, 0, 0, -10, 0, "MainCamera");
-            var loading = Off(Obj("Loading", null, 0, 0, -3));
-            var loadScenes = loading.AddComponent<_LoadScenes>();
-            loadScenes.LoadingImage = Quad("LoadingImage", loading, 0, 0, 0, 22, 12).transform;
+            var loadScenes = LoadingScreen();
             var particles = Each(3, i => Particle("Map" + (i + 1) + "Particle", null));
             for (int i = 0; i < 3; i++)
             {

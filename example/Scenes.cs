@@ -108,9 +108,7 @@ namespace Example
             settings.SoundBtn = back.SoundBtn = sound.transform;
             back.curve = Linear();
 
-            var loading = Off(Obj("Loading", null, 0, 0, -3));
-            var loadScenes = loading.AddComponent<_LoadScenes>();
-            loadScenes.LoadingImage = Quad("LoadingImage", loading, 0, 0, 0, 22, 12).transform;
+            var loadScenes = LoadingScreen();
 
             var play = Button("PlayButton", null, 0, -2.5f, 0, 3, 2);
             var playButton = play.AddComponent<PlayButtonPlayScreen>();
@@ -142,6 +140,15 @@ namespace Example
                 .Select(name => Texture("Title_" + name)).ToArray();
             ads.removeAdsAlpha = Mat("RemoveAdsAlpha");
             ads.button_sound = button;
+        }
+
+        // The loading screen that _LoadScenes shows while the next scene loads.
+        static _LoadScenes LoadingScreen()
+        {
+            var loading = Off(Obj("Loading", null, 0, 0, -3));
+            var loadScenes = loading.AddComponent<_LoadScenes>();
+            loadScenes.LoadingImage = Quad("LoadingImage", loading, 0, 0, 0, 22, 12).transform;
+            return loadScenes;
         }
 
         static GameObject SettingButton(string name, string tag, GameObject setting, AdsUIManager ads, AudioClip clip)
