@@ -37,6 +37,16 @@ namespace Tests
         }
 
         [Fact]
+        public void TheSoundSettingHoldsWhenTheMainScreenComesBack()
+        {
+            new Game().Play("wait 1.5", "tap PRIDALINStartAlert_No_Btn", "wait 1", "tap Setting", "wait 1", "tap Sound",
+                "tap PlayButton", "wait 2", "tap BackToMainScreen", "wait 1.5");
+            Assert.Equal("MainScreen", Application.loadedLevelName);
+            Assert.Equal(0, AudioListener.volume);
+            Assert.Equal("SoundOff", Find("Sound").GetComponent<Renderer>().sharedMaterial.name);
+        }
+
+        [Fact]
         public void TapsAndKeysAreIgnoredWhileInputIsOff()
         {
             var game = CheckedIn(1).Play("tap TireRoom", "tap carwashPopup", "key Escape", "wait 2.5");
