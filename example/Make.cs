@@ -19,7 +19,7 @@ namespace Example
         {
             var go = Obj(name, parent, x, y, z);
             go.transform.localScale = new Vector3(w, h, 1);
-            go.AddComponent<MeshRenderer>().sharedMaterial = new Material(name);
+            go.AddComponent<MeshRenderer>().sharedMaterial = Mat(name);
             return go;
         }
 

@@ -45,7 +45,7 @@ namespace PRIDALIN.Promotion
             Application.LoadLevel(Application.loadedLevel + 1);
             yield return new WaitForSeconds(1);
             loaded = true;
-            if (moreBtnRenderer) moreBtnRenderer.sharedMaterial.mainTexture = moreButtonTexture;
+            if (moreBtnRenderer) MoreButtonManager.instance.SetMoreButton(moreBtnRenderer);
             onLoadedMoreButtonTextures?.Invoke();
         }
 
