@@ -66,7 +66,8 @@ namespace Example
                     }
                     break;
                 case "key":
-                    Engine.PressKey(Enum.Parse<KeyCode>(arg));
+                    if (!Enum.TryParse(arg, true, out KeyCode key) || !Enum.IsDefined(key)) { output.WriteLine("unknown key: " + arg); break; }
+                    Engine.PressKey(key);
                     Engine.Frame();
                     break;
                 case "wait":

@@ -123,6 +123,13 @@ namespace Tests
             Assert.True(CarDriving2.isCrashCar1);
             game.Play("wait 3.5");
             Assert.False(CarDriving2.isCrashCar1);
+            // Left while crashing on Map2, the car drives when the map comes back.
+            game = Map(2).Play("tap Car_1_Image", "wait 1", "tap PlayButton", "wait 3.5", "touch Car1Button 5.3");
+            Assert.True(CarDriving1.isCrashCar1);
+            game.Play("key Escape", "wait 2", "tap Map2ImgForUI", "wait 2.54", "tap Car_1_Image", "wait 1", "tap PlayButton", "wait 3.5");
+            var start = Find("Car1").transform.position;
+            game.Play("touch Car1Button 3");
+            Assert.NotEqual(start, Find("Car1").transform.position);
         }
 
         [Fact]

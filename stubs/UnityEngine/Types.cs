@@ -162,7 +162,7 @@ namespace UnityEngine
             MathF.Abs(center.y - o.center.y) < extents.y + o.extents.y &&
             MathF.Abs(center.z - o.center.z) < extents.z + o.extents.z;
 
-        // Slab test; as in Unity, a ray that starts inside the box does not hit it.
+        // Slab test; as in Unity, a ray that starts inside the box, or a box with no extent on an axis, is not hit.
         public bool IntersectRay(Ray ray, out float distance)
         {
             float near = float.NegativeInfinity, far = float.PositiveInfinity;
@@ -170,6 +170,7 @@ namespace UnityEngine
             float[] c = { center.x, center.y, center.z }, e = { extents.x, extents.y, extents.z };
             for (int i = 0; i < 3; i++)
             {
+                if (e[i] <= 0) { distance = 0; return false; }
                 if (MathF.Abs(d[i]) < 1e-9f)
                 {
                     if (o[i] < c[i] - e[i] || o[i] > c[i] + e[i]) { distance = 0; return false; }

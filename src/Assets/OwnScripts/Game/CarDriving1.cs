@@ -38,6 +38,7 @@ public class CarDriving1 : MonoBehaviour
 			rectCar3 = PRIDALIN.ScreenX.FindRectFromQuad(buttons[0].transform, cam);
 		if(car4.gameObject.activeSelf)
 			rectCar4 = PRIDALIN.ScreenX.FindRectFromQuad(buttons[1].transform, cam);
+		isCrashCar1 = isCrashCar2 = isCrashCar3 = isCrashCar4 = false;
 		Time.fixedDeltaTime = 0.05f;
 	}
 	void FixedUpdate()
