@@ -25,6 +25,7 @@ namespace Tests
             Assert.Contains("clip Welcome\nclip Vocal2", game.Said.Replace("\r", ""));
             Assert.Equal(3, Find("FrontShutter").transform.position.y, 3);
             Assert.True(Active("energyPopup") && Active("dishPopup") && Active("enginePopup"));
+            Assert.Equal("energyPopup", ChainPull.nameOfServiceDemand3);
             Assert.True(Active("ElectricLeadCollide") && !Active("PetrolLeadCollide"));
             Assert.Equal("ElectricLead", Find("PetrolElectricLead").GetComponent<Renderer>().sharedMaterial.name);
             Assert.Equal(!new[] { "Car_4", "Car_6", "Car_7" }.Contains(car.name), Active("CarTopCollider"));
@@ -56,6 +57,7 @@ namespace Tests
             Assert.InRange(PointsManager.currentCollectPoints, 5, 9);
             game.Play("release", "wait 1.2");
             Assert.False(Active("petrolPopup"));
+            Assert.Equal(new Vector3(1.2f, 1.2f, 1), Find("petrolPopup").transform.localScale);
             Assert.Equal(new Vector3(-106, 1, 13), Find("clach").transform.position);
         }
 
@@ -70,6 +72,8 @@ namespace Tests
             Assert.Equal("TireMesh3", MovementOfCam.Car.GetChild(3).GetChild(1).GetComponent<MeshFilter>().mesh.name);
             Assert.False(Active("tiresServicePopup"));
             Assert.InRange(PointsManager.currentCollectPoints, 5, 9);
+            game.Play("tap TireCarousel");
+            Assert.True(InputX.enabled);
         }
 
         [Fact]
@@ -83,6 +87,12 @@ namespace Tests
             Assert.True(Active("Dish2"));
             Assert.False(Active("dishPopup"));
             Assert.InRange(PointsManager.currentCollectPoints, 5, 9);
+            // Seed 123: fan stock, spoiler 1.
+            game = CheckedIn(123).Play("tap AccessoryRoom", "wait 2.5", "drag Fan_Stock Dish", "release", "wait 1.5");
+            Assert.True(Active("fanstockPopup"));
+            Assert.Equal(0, PointsManager.currentCollectPoints);
+            game.Play("drag Fan_Stock CarCollider", "release", "wait 1.5", "drag Car_Spoiler_1 CarCollider", "release", "wait 0.2");
+            Assert.True(Script<ParticleSystem>("AccessoriesDone").isPlaying);
         }
 
         [Fact]
@@ -113,8 +123,10 @@ namespace Tests
             game.Play("release", "wait 1");
             Assert.Equal("OpenWater,CloseWater ", Script<Animator>("WaterCap").ToString());
             Assert.False(Active("waterPopup"));
+            int points = PointsManager.currentCollectPoints;
             game.Play("drag battery_charger batteryCollide", "wait 4.5", "release");
             Assert.False(Active("baterryPopup"));
+            Assert.InRange(PointsManager.currentCollectPoints - points, 3, 6);
             game.Play("drag panu fanCollide", "wait 4.5", "release");
             Assert.True(CollisionManaging.readyFan);
             Assert.Equal("panuRotation ", Script<Animator>("panu1").ToString());
@@ -167,6 +179,14 @@ namespace Tests
             game.Play("tap stickr3", "tap noPurchase");
             Assert.False(Active("PurchaseMenu"));
             Assert.Equal(10, PlayerPrefs.GetInt("points"));
+            game = Map(1).Play("tap Car_1_Image", "wait 1", "tap PlayButton", "wait 4", "key Escape", "wait 1", "tap BackToGarage", "wait 2", "tap ShopRoom", "wait 3.5");
+            for (int i = 0; i < 3; i++)
+            {
+                game.Play("tap stickr4");
+                Assert.True(Active("PurchaseMenu"));
+                game.Play("tap noPurchase");
+                Assert.False(Active("PurchaseMenu"));
+            }
         }
 
         [Fact]

@@ -90,6 +90,8 @@ namespace Tests
             game.Play("release", "wait 1", "drag electricPin ElectricLeadCollide", "wait 6");
             Assert.Equal("100%", Text("FuelPercent"));
             Assert.Equal(100, ColliderForElectric.fillUpPercent);
+            game.Play("release", "wait 1.2");
+            Assert.Equal(Vector3.one, Find("energyPopup").transform.localScale);
         }
 
         [Fact]

@@ -27,7 +27,6 @@ public class ColliderForElectric : MonoBehaviour {
 			if(fillUpPercent<100)
 			fillUpPercent +=0.5f;
 			else{
-				StartCoroutine(HideServiceEffect(energyPopUp));
 				if(isPoints){
 					isPoints=false;
 					
@@ -37,6 +36,7 @@ public class ColliderForElectric : MonoBehaviour {
 				}
 				if(isFilledUp){					
 					isFilledUp= false;
+					StartCoroutine(HideServiceEffect(energyPopUp));
 				}
 			}
 		

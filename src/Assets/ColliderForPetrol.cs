@@ -30,7 +30,6 @@ public class ColliderForPetrol : MonoBehaviour {
 			fillUpPercent +=0.5f;
 			else{
 				AudioManager.Instance.StopClip();
-				StartCoroutine(HideServiceEffect(petrolPopUp));
 				if(isPoints){
 					isPoints=false;
 					
@@ -41,6 +40,7 @@ public class ColliderForPetrol : MonoBehaviour {
 				if(isFilledUp){
 					
 					isFilledUp= false;
+					StartCoroutine(HideServiceEffect(petrolPopUp));
 				}
 			}
 		

@@ -42,7 +42,7 @@ public AudioClip batteryClip;
 		oilProgress.SetActive(false);
 		petrolProgress.SetActive(false);
 	}
-	bool isOneTimePopup =true;
+	static bool isOneTimePopup =true;
 	void OnTriggerStay(Collider collid){
 		if(collid.name =="fuelTankCollide"&&DragScript.nameOfDragObj=="petrol1"){
 			AudioManager.Instance.UpdateSound(fillerClip);
@@ -152,6 +152,7 @@ public AudioClip batteryClip;
 		petrolPercent = num;
 		oilPercent = num;
 		waterPercent = num;
+		isOneTimePopup = true;
 	}
 	
 	
@@ -164,6 +165,5 @@ public AudioClip batteryClip;
 		}
 		trans.gameObject.SetActive(false);
 		trans.localScale = scale;
-		isOneTimePopup = true;
 	}
 }

@@ -282,7 +282,7 @@ public class ChainPull : MonoBehaviour
 
         nameOfServiceDemand1 = service2[ind2].name;
         nameOfServiceDemand2 = service3[ind3].name;
-        nameOfServiceDemand3 = service2[ind1].name;
+        nameOfServiceDemand3 = service1[ind1].name;
 
         service1[ind1].GetComponent<BoxCollider>().enabled = false;
         service2[ind2].GetComponent<BoxCollider>().enabled = false;

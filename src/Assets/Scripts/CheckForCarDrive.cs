@@ -60,7 +60,7 @@ public class CheckForCarDrive : MonoBehaviour
 	}
 
 
-	void FixedUpdate ()
+	void Update ()
 	{
 		if (InputX.GetMouseButtonDown(0))
 		{

@@ -10,9 +10,11 @@ public class MoveToMap : MonoBehaviour
 	public AudioClip buttonClip;
 	void OnMouseUpAsButton()
 	{
-		gameObject.GetComponent<BoxCollider>().enabled = false;
 		if(PRIDALIN.InputX.enabled)
+		{
+			gameObject.GetComponent<BoxCollider>().enabled = false;
 		 	StartCoroutine(CallMap());
+		}
 	}
 	IEnumerator CallMap()
 	{

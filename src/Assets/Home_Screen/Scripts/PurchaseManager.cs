@@ -65,7 +65,7 @@ public class PurchaseManager : MonoBehaviour
         }
     }
     // Update is called once per frame
-    void FixedUpdate()
+    void Update()
     {
         if (InputX.GetMouseButtonDown(0))
         {

@@ -16,7 +16,7 @@ namespace PRIDALIN
             public AnimationMode mode;
             public Vector3 from, to;
             public float startsAt, duration, elapsed;
-            public bool delayed;
+            public bool delayed, realTime;
             public PRIDALINAnimationCurve curve;
         }
 
@@ -28,7 +28,7 @@ namespace PRIDALIN
             DoAnimate(target, to, mode, ignoreTimeScale, delay, curve, duration, Vector3.one);
         }
 
-        // ignoreTimeScale false: the animation runs on game time. axes Vector3.one: every axis moves.
+        // ignoreTimeScale false: the animation runs on game time; true: on real time, which no time scale slows. axes Vector3.one: every axis moves.
         // A new animation of the same transform and mode replaces the running one.
         public static void DoAnimate(Transform target, Vector3 to, AnimationMode mode, bool ignoreTimeScale, float delay, PRIDALINAnimationCurve curve, float duration, Vector3 axes)
         {
@@ -39,7 +39,7 @@ namespace PRIDALIN
                 runner = go.AddComponent<Animation2D>();
             }
             runner.tweens.RemoveAll(t => t.target == target && t.mode == mode);
-            runner.tweens.Add(new Tween { target = target, mode = mode, to = to, startsAt = Time.time + delay, delayed = delay > 0, duration = duration, curve = curve, from = Get(target, mode) });
+            runner.tweens.Add(new Tween { target = target, mode = mode, to = to, realTime = ignoreTimeScale, startsAt = Now(ignoreTimeScale) + delay, delayed = delay > 0, duration = duration, curve = curve, from = Get(target, mode) });
         }
 
         static Vector3 Get(Transform t, AnimationMode mode)
@@ -88,14 +88,15 @@ namespace PRIDALIN
                     tweens.Remove(tween);
                     continue;
                 }
-                if (Time.time < tween.startsAt) continue;
+                float now = Now(tween.realTime);
+                if (now < tween.startsAt) continue;
                 if (tween.delayed)
                 {
                     tween.delayed = false;
                     tween.from = Get(tween.target, tween.mode);
                 }
-                tween.elapsed += Time.deltaTime;
-                if (Time.time - tween.startsAt >= tween.duration)
+                tween.elapsed = tween.realTime ? now - tween.startsAt : tween.elapsed + Time.deltaTime;
+                if (now - tween.startsAt >= tween.duration)
                 {
                     // The last step lands exactly on from*(1-c) + to*c, so a linear curve ends exactly on the target.
                     float c = Evaluate(tween.curve, 1);
@@ -109,6 +110,8 @@ namespace PRIDALIN
                 }
             }
         }
+
+        static float Now(bool realTime) => realTime ? Time.realtimeSinceStartup : Time.time;
 
         static float Evaluate(PRIDALINAnimationCurve curve, float t) => curve == null ? t : curve.Evaluate(t);
     }

@@ -293,6 +293,7 @@ public class DragScriptForMainCamera : MonoBehaviour
                     if (isPoints2)
                     {
                         isPoints2 = false;
+                        isComplete++;
                         PointsManager.currentCollectPoints += UnityEngine.Random.Range(5, 10);
                     }
                 }
@@ -321,7 +322,7 @@ public class DragScriptForMainCamera : MonoBehaviour
             }
 
         }
-        if (ChainPull.nameOfServiceDemand1 == "carhornPopup")
+        if (ColliderNameScript.nameOfTagCollider == "CarCollider" && ChainPull.nameOfServiceDemand1 == "carhornPopup")
         {
             if (nameOfHitObject == "Car_Horn")
             {
@@ -336,7 +337,7 @@ public class DragScriptForMainCamera : MonoBehaviour
                 }
             }
         }
-        if (ChainPull.nameOfServiceDemand1 == "fanstockPopup")
+        if (ColliderNameScript.nameOfTagCollider == "CarCollider" && ChainPull.nameOfServiceDemand1 == "fanstockPopup")
         {
             if (nameOfHitObject == "Fan_Stock")
             {
