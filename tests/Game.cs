@@ -42,6 +42,9 @@ namespace Tests
 
         public static Game Map(int number) => Garage().Play("tap MoveToRacing", "wait 1.5", $"tap Map{number}ImgForUI", "wait 1.5");
 
+        // Back on the map choice after a race on Map1: the fixed step stays 0.05 s, longer than a frame.
+        public static Game Raced() => Map(1).Play("tap Car_1_Image", "wait 1", "tap PlayButton", "wait 4", "key Escape", "wait 1");
+
         public Game Play(params string[] commands)
         {
             foreach (var command in commands) player.Run(command);

@@ -179,7 +179,7 @@ namespace Tests
             game.Play("tap stickr3", "tap noPurchase");
             Assert.False(Active("PurchaseMenu"));
             Assert.Equal(10, PlayerPrefs.GetInt("points"));
-            game = Map(1).Play("tap Car_1_Image", "wait 1", "tap PlayButton", "wait 4", "key Escape", "wait 1", "tap BackToGarage", "wait 2", "tap ShopRoom", "wait 3.5");
+            game = Raced().Play("tap BackToGarage", "wait 2", "tap ShopRoom", "wait 3.5");
             for (int i = 0; i < 3; i++)
             {
                 game.Play("tap stickr4");

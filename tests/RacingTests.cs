@@ -31,8 +31,7 @@ namespace Tests
             Assert.False(Find("Car1").activeSelf);
             Assert.True(Find("PlayButton").transform.localScale.x < 0.1f);
             // After a race the fixed step is longer than a frame: each tap still selects its car, once.
-            game.Play("tap Car_1_Image", "wait 1", "tap PlayButton", "wait 4", "key Escape", "wait 1", "tap Map1ImgForUI", "wait 1.5",
-                "tap Car_1_Image", "tap Car_2_Image", "tap Car_3_Image");
+            Raced().Play("tap Map1ImgForUI", "wait 1.5", "tap Car_1_Image", "tap Car_2_Image", "tap Car_3_Image");
             Assert.True(Find("Car1").activeSelf && Find("Car2").activeSelf && Find("Car3").activeSelf);
         }
 
