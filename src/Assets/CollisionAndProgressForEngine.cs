@@ -32,11 +32,11 @@ public AudioClip fillerClip;
 public AudioClip batteryClip;
 
 	void Start () {
-		float num = Random.Range(20,30);
-		batteryPercent = num;
-		petrolPercent = num;
-		oilPercent = num;
-		waterPercent = num;
+		float startPercent = Random.Range(20,30);
+		batteryPercent = startPercent;
+		petrolPercent = startPercent;
+		oilPercent = startPercent;
+		waterPercent = startPercent;
 		batteryProgress.SetActive(false);
 		waterProgress.SetActive(false);
 		oilProgress.SetActive(false);

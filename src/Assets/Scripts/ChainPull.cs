@@ -41,7 +41,7 @@ public class ChainPull : MonoBehaviour
 
 
 
-    static int j = 0;
+    static int lowestCarIndex = 0;
     public static int carRandomNo;
 
     public GameObject[] offAllColliderOfRoomAfterCheckOut;
@@ -91,7 +91,7 @@ public class ChainPull : MonoBehaviour
 
                 if (MovementOfCam.Car == InstanceCar.Instance.None)
                 {
-                    carRandomNo = UnityEngine.Random.Range(j, 7);
+                    carRandomNo = UnityEngine.Random.Range(lowestCarIndex, 7);
 
                     PRIDALIN.Animation2D.DoAnimate(UIButton.transform, new Vector3(0.3f, 7f, 1.78f), PRIDALIN.Animation2D.AnimationMode.LocalPosition, false, 0f, uiCurve, 1f, Vector3.one);
 
@@ -135,7 +135,7 @@ public class ChainPull : MonoBehaviour
             if (this.gameObject.name == "RChain_Png" && MovementOfCam.Car != InstanceCar.Instance.None)
             {
                 OffCollider();
-                j++;
+                lowestCarIndex++;
                 LastPopupOnServiceIsComp.isPopUpCountinues = false;
                 for (int i = 0; i < offAllColliderOfRoomAfterCheckOut.Length; i++)
                 {
@@ -237,9 +237,9 @@ public class ChainPull : MonoBehaviour
             }
             noAction = true;
 
-            if (j > 6)
+            if (lowestCarIndex > 6)
             {
-                j = 0;
+                lowestCarIndex = 0;
             }
         }
     }

@@ -4,7 +4,7 @@ using PRIDALIN;
 public class CheckForCarDrive : MonoBehaviour
 {
 	Ray ray;
-	RaycastHit hitt;
+	RaycastHit hit;
 	public Camera cam;
 	public GameObject car1;
 	public GameObject car2;
@@ -65,11 +65,11 @@ public class CheckForCarDrive : MonoBehaviour
 		if (InputX.GetMouseButtonDown(0))
 		{
 			ray = cam.ScreenPointToRay(InputX.mousePosition);
-		    if (Physics.Raycast(ray, out hitt))
+		    if (Physics.Raycast(ray, out hit))
 		    {
-				string iNAme = hitt.collider.name;
-				Transform iDATA = hitt.collider.transform;
-				if(iNAme == "Car_1_Image")
+				string hitName = hit.collider.name;
+				Transform hitTransform = hit.collider.transform;
+				if(hitName == "Car_1_Image")
 				{
 					AudioManager.Instance.PlayOneShotAudio(CarSelClip); 
 
@@ -78,17 +78,17 @@ public class CheckForCarDrive : MonoBehaviour
 						car1Enabled = false;
 						inMapCars--;
 						car1.SetActive(false);
-						iDATA.gameObject.GetComponent<Renderer>().enabled = true;
+						hitTransform.gameObject.GetComponent<Renderer>().enabled = true;
 					}
 					else
 					{
 						car1Enabled = true;
 						inMapCars++;
 						car1.SetActive(true);
-						iDATA.gameObject.GetComponent<Renderer>().enabled = false;
+						hitTransform.gameObject.GetComponent<Renderer>().enabled = false;
 					}
 				}
-				else if(iNAme == "Car_2_Image")
+				else if(hitName == "Car_2_Image")
 				{
 					AudioManager.Instance.PlayOneShotAudio(CarSelClip);
 					if(car2Enabled)
@@ -96,24 +96,24 @@ public class CheckForCarDrive : MonoBehaviour
 						car2Enabled = false;
 						inMapCars--;
 						car2.SetActive(false);
-						iDATA.gameObject.GetComponent<Renderer>().enabled = true;
+						hitTransform.gameObject.GetComponent<Renderer>().enabled = true;
 					}
 					else
 					{
 						car2Enabled = true;
 						inMapCars++;
 						car2.SetActive(true);
-						iDATA.gameObject.GetComponent<Renderer>().enabled = false;
+						hitTransform.gameObject.GetComponent<Renderer>().enabled = false;
 					}
 				}
-				else if(iNAme == "Car_3_Image")
+				else if(hitName == "Car_3_Image")
 				{
 					AudioManager.Instance.PlayOneShotAudio(CarSelClip);
 					if(car3Enabled)
 					{
 						car3.SetActive(false);
 						inMapCars--;
-						iDATA.gameObject.GetComponent<Renderer>().enabled = true;
+						hitTransform.gameObject.GetComponent<Renderer>().enabled = true;
 						car3Enabled = false;
 					}
 					else
@@ -121,17 +121,17 @@ public class CheckForCarDrive : MonoBehaviour
 						car3Enabled = true;
 						car3.SetActive(true);
 						inMapCars++;
-						iDATA.gameObject.GetComponent<Renderer>().enabled = false;
+						hitTransform.gameObject.GetComponent<Renderer>().enabled = false;
 					}
 				}
-				else if(iNAme == "Car_4_Image")
+				else if(hitName == "Car_4_Image")
 				{
 					AudioManager.Instance.PlayOneShotAudio(CarSelClip);
 					if(car4Enabled)
 					{
 						car4.SetActive(false);
 						inMapCars--;
-						iDATA.gameObject.GetComponent<Renderer>().enabled = true;
+						hitTransform.gameObject.GetComponent<Renderer>().enabled = true;
 						car4Enabled = false;
 					}
 					else
@@ -139,7 +139,7 @@ public class CheckForCarDrive : MonoBehaviour
 						car4Enabled = true;
 						car4.SetActive(true);
 						inMapCars++;
-						iDATA.gameObject.GetComponent<Renderer>().enabled = false;
+						hitTransform.gameObject.GetComponent<Renderer>().enabled = false;
 					}
 				}
 		    }

@@ -23,7 +23,7 @@ public class MovementOfCam : MonoBehaviour
     public GameObject mainCamera;
     public Material fadeMaterial;
     public static int speed;
-    public static int temp;
+    public static int currentRoom;
     private float carX;
     private float roomX;
     private bool isMoved = true;
@@ -114,13 +114,13 @@ public class MovementOfCam : MonoBehaviour
     }
     private void CalculateSpeed(int i)
     {
-        if (temp < i)
+        if (currentRoom < i)
         {
-            speed = i - temp;
+            speed = i - currentRoom;
         }
-        else if (temp > i)
+        else if (currentRoom > i)
         {
-            speed = temp - i;
+            speed = currentRoom - i;
         }
         if (speed == 4 || speed == 3)
         {
@@ -130,9 +130,9 @@ public class MovementOfCam : MonoBehaviour
         {
             speed = 3;
         }
-        temp = i;
+        currentRoom = i;
     }
-    IEnumerator WheelRotation(int ij)
+    IEnumerator WheelRotation(int room)
     {
         if (isMoved)
         {            
@@ -171,15 +171,15 @@ public class MovementOfCam : MonoBehaviour
             }
         }
         AudioManager.Instance.stopVocal();
-        if (ij == 4)
+        if (room == 4)
         {
             AudioManager.Instance.VocalClip(1);
         }
-        else if (ij == 3)
+        else if (room == 3)
         {
             AudioManager.Instance.VocalClip(3);
         }
-        else if (ij == 1)
+        else if (room == 1)
         {
             if (ChainPull.nameOfServiceDemand1 != "energyPopup")
             {
@@ -190,7 +190,7 @@ public class MovementOfCam : MonoBehaviour
                 AudioManager.Instance.VocalClip(17);
             }
         }
-        else if (ij == 2)
+        else if (room == 2)
         {
             AudioManager.Instance.VocalClip(6);
         }

@@ -100,13 +100,13 @@ public class ServiceHandler : MonoBehaviour
 	}
 	void CalculateSpeed(int i)
 	{
-		if(MovementOfCam.temp < i)
+		if(MovementOfCam.currentRoom < i)
 		{
-			MovementOfCam.speed=i-MovementOfCam.temp;
+			MovementOfCam.speed=i-MovementOfCam.currentRoom;
 				}
-		else if(MovementOfCam.temp > i)
+		else if(MovementOfCam.currentRoom > i)
 				{
-			MovementOfCam.speed=MovementOfCam.temp-i;
+			MovementOfCam.speed=MovementOfCam.currentRoom-i;
 			
 		}
 		if(MovementOfCam.speed==4 || MovementOfCam.speed==3)
@@ -117,7 +117,7 @@ public class ServiceHandler : MonoBehaviour
 		{
 			MovementOfCam.speed=3;
 		}
-		MovementOfCam.temp=i;
+		MovementOfCam.currentRoom=i;
 	}
 	void CarRunAnimate()
 	{
