@@ -46,16 +46,16 @@ public static float minPoint;
 				extraPosMin = pos.localPosition.x - minPoint+maxPoint;
 				if(pos.position.x<-181f){
 					pos.GetChild(0).gameObject.GetComponent<Renderer>().enabled =false;
-					pos.transform.GetChild(1).gameObject.GetComponent<Renderer>().enabled =false;
+					pos.GetChild(1).gameObject.GetComponent<Renderer>().enabled =false;
 			
 				}
 				else if(pos.position.x >-166f){
 					pos.GetChild(0).gameObject.GetComponent<Renderer>().enabled =false;
-					pos.transform.GetChild(1).gameObject.GetComponent<Renderer>().enabled =false;
+					pos.GetChild(1).gameObject.GetComponent<Renderer>().enabled =false;
 				}
 				else{
-					pos.transform.GetChild(0).gameObject.GetComponent<Renderer>().enabled =true;
-					pos.transform.GetChild(1).gameObject.GetComponent<Renderer>().enabled =true;
+					pos.GetChild(0).gameObject.GetComponent<Renderer>().enabled =true;
+					pos.GetChild(1).gameObject.GetComponent<Renderer>().enabled =true;
 				}
 				
 			if(pos.position.x > maxPoint){

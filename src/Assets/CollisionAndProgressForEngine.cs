@@ -147,11 +147,10 @@ public AudioClip batteryClip;
 	
 	
 	public static void resetAllProgressBar(){
-		float num = 1;
-		batteryPercent = num;
-		petrolPercent = num;
-		oilPercent = num;
-		waterPercent = num;
+		batteryPercent = 1;
+		petrolPercent = 1;
+		oilPercent = 1;
+		waterPercent = 1;
 		isOneTimePopup = true;
 	}
 	

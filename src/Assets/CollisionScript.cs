@@ -10,7 +10,7 @@ public static string nameOfTagCollider;
 
 	
 void OnTriggerEnter(Collider col){
-nameOfCollider = col.GetComponent<Collider>().gameObject.name;
+nameOfCollider = col.gameObject.name;
 TireChangeScript.oneTime = true;
 }
 	void OnTriggerStay(Collider collid){

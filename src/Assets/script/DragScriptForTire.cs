@@ -67,7 +67,7 @@ public class DragScriptForTire : MonoBehaviour
 
 			if(isDrag)																	// IF drag is true then move accroding to mouse position...
 			{
-				movePos = (Vector3) InputX.mousePosition;
+				movePos = InputX.mousePosition;
 
 				movePos.z = 20;															// Constant Z-axis ....
 				movePos = Cam.ScreenToWorldPoint(movePos);	

@@ -70,7 +70,7 @@ public class PRIDALINStartAlert : PRIDALINSingleton<PRIDALINStartAlert> {
     {
         CanInteract = false;
         Vector3 StartPoint =new Vector3( 0, 35f,-1.651632f);
-        CommonParent.localPosition = (StartPoint);
+        CommonParent.localPosition = StartPoint;
         yield return new WaitForSeconds(0.5f);
         float TimeStarted = Time.time;
         while ((Time.time - TimeStarted) < 1f)
@@ -106,7 +106,7 @@ public class PRIDALINStartAlert : PRIDALINSingleton<PRIDALINStartAlert> {
         float TimeStarted = Time.realtimeSinceStartup;
         Vector3 StartPoint = new Vector3(0f, 0f, -1.651632f);
         Vector3 Target = new Vector3(0f, 30f, -1.651632f);
-        CommonParent.localPosition = (StartPoint);
+        CommonParent.localPosition = StartPoint;
         while ((Time.realtimeSinceStartup - TimeStarted) < 1f)
         {
             CommonParent.localPosition = Vector3.Lerp(CommonParent.localPosition, Target, Time.deltaTime * 20);
@@ -117,22 +117,20 @@ public class PRIDALINStartAlert : PRIDALINSingleton<PRIDALINStartAlert> {
     }
     public void SetUp(AlertData alertData)
     {
-            Title.text = (alertdata.gameName);
-            No.text=(alertData.buttonNoText);
-            Yes.text=(alertData.buttonYesText);
+            Title.text = alertdata.gameName;
+            No.text=alertData.buttonNoText;
+            Yes.text=alertData.buttonYesText;
 
-            string no_objname = "PRIDALINStartAlert_No_Btn";
-            string yes_objname = "PRIDALINStartAlert_Yes_Btn";
-            No.name = no_objname;
-            Yes.name = yes_objname;
+            No.name = "PRIDALINStartAlert_No_Btn";
+            Yes.name = "PRIDALINStartAlert_Yes_Btn";
 
             Debug.Log("Alert message : " + alertdata.backGroundMessage);
 
             if (alertData.backGroundMessage == null || alertData.backGroundMessage.Length < 4) {
-            Message.text = ("FREE for Limited Time!!\nDownload Now?");
+            Message.text = "FREE for Limited Time!!\nDownload Now?";
             } else {
                 try{
-                Message.text = (alertData.backGroundMessage.Replace(".", ".\n"));
+                Message.text = alertData.backGroundMessage.Replace(".", ".\n");
                 }catch{
                 Message.text = "FREE for Limited Time!!\nDownload Now?";
                 }
@@ -141,21 +139,21 @@ public class PRIDALINStartAlert : PRIDALINSingleton<PRIDALINStartAlert> {
 
             try
             {
-                Title.color = (alertData.headerTextColor);
-                Yes.color = (No.color = (alertData.buttonTextColor));
-                TitleRenderer.sharedMaterial.color = (alertData.headerColor);
-                ButtonRenderer.sharedMaterial.color = (alertData.buttonColor);
-                MainBGRenderer.sharedMaterial.color= (alertData.backGroundColor);
-                Message.color = (alertData.backGroundTextColor);
+                Title.color = alertData.headerTextColor;
+                Yes.color = No.color = alertData.buttonTextColor;
+                TitleRenderer.sharedMaterial.color = alertData.headerColor;
+                ButtonRenderer.sharedMaterial.color = alertData.buttonColor;
+                MainBGRenderer.sharedMaterial.color= alertData.backGroundColor;
+                Message.color = alertData.backGroundTextColor;
                
             }
             catch (System.Exception ex)
             {
                 print(ex.Message + "," + ex.StackTrace);
-                Title.color=(Yes.color=( No.color = (Color.white)));
-                TitleRenderer.sharedMaterial.color=(new Color(0,0,1,1));
-                ButtonRenderer.sharedMaterial.color=(new Color(0, 0, 1, 1));
-                MainBGRenderer.sharedMaterial.color=(new Color(220f / 255f, 255f / 255f, 255f / 255f, 255f / 255f));
+                Title.color = Yes.color = No.color = Color.white;
+                TitleRenderer.sharedMaterial.color=new Color(0,0,1,1);
+                ButtonRenderer.sharedMaterial.color=new Color(0, 0, 1, 1);
+                MainBGRenderer.sharedMaterial.color=new Color(220f / 255f, 255f / 255f, 255f / 255f, 255f / 255f);
             }
     }
     public void Show(AlertData alertData)
@@ -180,30 +178,25 @@ public class PRIDALINStartAlert : PRIDALINSingleton<PRIDALINStartAlert> {
     }
     public void SetText(TextMesh txtMesh,float TextMaxLength)
     {
-        TextMesh tMesh = txtMesh;
-        string _text = tMesh.text.ToString();
-        string[] words = _text.Split(' ');
+        string[] words = txtMesh.text.Split(' ');
         string str = string.Empty;
         for(int i = 0; i < words.Length; i++)
         {
          string m =words[i].Trim();
          if( i==0){
          str=words[0];
-         _text = str;
-         tMesh.text = _text;
+         txtMesh.text = str;
              }
       if(i>0){
-       str= (str + " " + m);
-         _text = str;
-         tMesh.text = _text;
+       str= str + " " + m;
+         txtMesh.text = str;
           }
-      float zWidth =  tMesh.GetComponent<Renderer>().bounds.size.x;
+      float zWidth =  txtMesh.GetComponent<Renderer>().bounds.size.x;
           if(zWidth > TextMaxLength)
             {
              str =  str.Substring(0, str.Length - m.Length);
-             str = (str + "\n" + m);
-              _text = str;
-             tMesh.text = _text;
+             str = str + "\n" + m;
+             txtMesh.text = str;
             }
         }
 
@@ -226,9 +219,7 @@ public class PRIDALINStartAlert : PRIDALINSingleton<PRIDALINStartAlert> {
     int HexToInt(string hex)
     {
 
-        char digit1 = hex[0];
-        char digit2 = hex[1];
-        return (HexDigitToInt(digit1) * 16) + (HexDigitToInt(digit2));
+        return HexDigitToInt(hex[0]) * 16 + HexDigitToInt(hex[1]);
     }
 
     int HexDigitToInt(char hexChar)
@@ -239,7 +230,7 @@ public class PRIDALINStartAlert : PRIDALINSingleton<PRIDALINStartAlert> {
         }
         else
         {
-            return ((int)hexChar + 10 - 65);
+            return hexChar + 10 - 65;
         }
     }
 

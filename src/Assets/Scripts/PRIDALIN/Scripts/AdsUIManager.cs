@@ -59,37 +59,37 @@ public class AdsUIManager : MonoBehaviour {
         switch (SysLang)
         {
             case "Arabic":
-                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = (Texture)TitleArray[0];
+                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = TitleArray[0];
                 break;
             case "Chinese":
-                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = (Texture)TitleArray[1];
+                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = TitleArray[1];
                 break;
             case "Dutch":
-                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = (Texture)TitleArray[2];
+                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = TitleArray[2];
                 break;
             case "English":
-                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = (Texture)TitleArray[3];
+                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = TitleArray[3];
                 break;
             case "French":
-                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = (Texture)TitleArray[4];
+                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = TitleArray[4];
                 break;
             case "German":
-                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = (Texture)TitleArray[5];
+                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = TitleArray[5];
                 break;
             case "Japanese":
-                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = (Texture)TitleArray[6];
+                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = TitleArray[6];
                 break;
             case "Korean":
-                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = (Texture)TitleArray[7];
+                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = TitleArray[7];
                 break;
             case "Russian":
-                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = (Texture)TitleArray[8];
+                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = TitleArray[8];
                 break;
             case "Spanish":
-                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = (Texture)TitleArray[9];
+                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = TitleArray[9];
                 break;
             default:
-                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = (Texture)TitleArray[3];
+                TitleGo.GetComponent<Renderer>().sharedMaterial.mainTexture = TitleArray[3];
                 break;
         }
     }

@@ -16,17 +16,17 @@ public class SoundOnOff : MonoBehaviour
         {
             PlayerPrefs.SetInt("sound", 0);
             AudioManager.Instance.Sound_State(true);
-            gameObject.transform.gameObject.GetComponent<Renderer>().material = SoundOn;
+            GetComponent<Renderer>().material = SoundOn;
         }
         else if (PlayerPrefs.GetInt("sound") == 1)
         {
             AudioManager.Instance.Sound_State(false);
-            gameObject.transform.gameObject.GetComponent<Renderer>().material = SoundOff;
+            GetComponent<Renderer>().material = SoundOff;
         }
         else
         {
             AudioManager.Instance.Sound_State(true);
-            gameObject.transform.gameObject.GetComponent<Renderer>().material = SoundOn;
+            GetComponent<Renderer>().material = SoundOn;
         }
         pos = transform.localScale;
     }
@@ -63,13 +63,13 @@ public class SoundOnOff : MonoBehaviour
         {
             PlayerPrefs.SetInt("sound", 1);
             AudioManager.Instance.Sound_State(false);
-            gameObject.transform.gameObject.GetComponent<Renderer>().material = SoundOff;
+            GetComponent<Renderer>().material = SoundOff;
         }
         else
         {
             PlayerPrefs.SetInt("sound", 0);
             AudioManager.Instance.Sound_State(true);
-            gameObject.transform.gameObject.GetComponent<Renderer>().material = SoundOn;
+            GetComponent<Renderer>().material = SoundOn;
         }
         yield return new WaitForEndOfFrame();
     }
