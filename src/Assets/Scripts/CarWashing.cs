@@ -74,10 +74,10 @@ public class CarWashing : MonoBehaviour
 			particleForBrush2.Stop();
 			
 			//Set Brush to initial position
-			brush1.rotation = Quaternion.Euler(0,0,0);
+			brush1.rotation = Quaternion.identity;
 			Animation2D.DoAnimate(brush1, tempBrush1, Animation2D.AnimationMode.Position, false, 0.0f, curve, 0.5f, Vector3.one);
 			
-			brush2.rotation = Quaternion.Euler(0,0,0);
+			brush2.rotation = Quaternion.identity;
 			Animation2D.DoAnimate(brush2, tempBrush2, Animation2D.AnimationMode.Position, false, 0.0f, curve, 0.5f, Vector3.one);
 			CallBackDelay.Instance.WaitAndCall(0.3f, ()=>{
 				InputX.enabled = true;

@@ -150,7 +150,7 @@ public class CheckForCarDrive : MonoBehaviour
 		}
 		else
 		{
-			Animation2D.DoAnimate(playButton.transform, new Vector3(0,0,0), Animation2D.AnimationMode.LocalScale, false, 0, curve, 0.2f, Vector3.one);
+			Animation2D.DoAnimate(playButton.transform, Vector3.zero, Animation2D.AnimationMode.LocalScale, false, 0, curve, 0.2f, Vector3.one);
 		}
 	}
 
