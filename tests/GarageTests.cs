@@ -11,7 +11,7 @@ namespace Tests
         static bool Active(string name) => Find(name).activeSelf;
 
         [Fact]
-        public void J11_CheckInBringsACarAndItsThreeDemands()
+        public void CheckInBringsACarAndItsThreeDemands()
         {
             var game = Garage(3).Play("wait 5");
             Assert.Contains("clip Horn1", game.Said);
@@ -32,7 +32,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J12_RoomButtonsAndPopupsMoveCameraAndCarAndEnableThatRoom()
+        public void RoomButtonsAndPopupsMoveCameraAndCarAndEnableThatRoom()
         {
             var game = CheckedIn(3).Play("tap TireRoom");
             Assert.False(InputX.enabled);
@@ -49,7 +49,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J13_DraggingTheNozzleToTheCarFillsIt()
+        public void DraggingTheNozzleToTheCarFillsIt()
         {
             var game = CheckedIn(5).Play("tap petrolPopup", "wait 1.1", "drag clach PetrolLeadCollide", "wait 4");
             Assert.Equal("100%", Text("FuelPercent"));
@@ -62,7 +62,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J14_ScrollTheTiresAndFitOneOnAWheel()
+        public void ScrollTheTiresAndFitOneOnAWheel()
         {
             var game = CheckedIn(7).Play("tap TireRoom", "wait 2.5");
             float x = Find("Tire_1").transform.position.x;
@@ -77,7 +77,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J15_ScrollTheAccessoriesAndFitTheDemandedOne()
+        public void ScrollTheAccessoriesAndFitTheDemandedOne()
         {
             var game = CheckedIn(1).Play("tap AccessoryRoom", "wait 2.5");
             float x = Find("Dish").transform.position.x;
@@ -96,7 +96,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J16_BrushingTheDustAwayFinishesTheWash()
+        public void BrushingTheDustAwayFinishesTheWash()
         {
             var game = CheckedIn(1).Play("tap WashRoom", "wait 2.5");
             for (int i = 0; i < 3; i++) game.Play("drag washingBrush1 Dust3", "release", "wait 0.6");
@@ -110,7 +110,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J17_EngineViewFillsChargesFixesTheFanAndStartsTheEngine()
+        public void EngineViewFillsChargesFixesTheFanAndStartsTheEngine()
         {
             var game = CheckedIn(1).Play("tap enginePopup", "wait 1.5");
             Assert.True(Active("EngineCamera") && Active("ReturnToGarage"));
@@ -138,7 +138,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J18_LastPopupPulsesOnceEveryServiceIsDone()
+        public void LastPopupPulsesOnceEveryServiceIsDone()
         {
             var game = CheckedIn(6).Play("tap petrolPopup", "wait 1.1", "drag clach PetrolLeadCollide", "wait 4", "release", "wait 1.5",
                 "tap lightPopup", "wait 2", "drag Light CarCollider", "release", "wait 1.5");
@@ -149,7 +149,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J19_CheckOutCountsThePointsAndResetsTheServices()
+        public void CheckOutCountsThePointsAndResetsTheServices()
         {
             var game = CheckedIn(1).Play("tap AccessoryRoom", "wait 2.5", "drag Dish CarCollider", "release", "wait 1.5", "tap EntryRoom", "wait 2.5");
             int collected = PointsManager.currentCollectPoints;
@@ -164,7 +164,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J20_ShopSellsATireForPointsAndNoCloses()
+        public void ShopSellsATireForPointsAndNoCloses()
         {
             var game = Garage().Play("tap ShopRoom", "wait 3.5", "tap stickr4");
             Assert.True(Active("PurchaseMenu"));
@@ -190,7 +190,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J21_LeavingTheGarage()
+        public void LeavingTheGarage()
         {
             Garage().Play("tap BackToMainScreen", "wait 1.5");
             Assert.Equal("MainScreen", Application.loadedLevelName);

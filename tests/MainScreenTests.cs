@@ -13,7 +13,7 @@ namespace Tests
         static Texture TitleTexture => Find("Title").GetComponent<Renderer>().sharedMaterial.mainTexture;
 
         [Fact]
-        public void J1_StartUpLoadsTheRootThenTheMainScreen()
+        public void StartUpLoadsTheRootThenTheMainScreen()
         {
             var game = new Game().Play("wait 1.5");
             Assert.StartsWith("scene PRIDALIN\nscene MainScreen\nclip Music\n", game.Said.Replace("\r", ""));
@@ -27,14 +27,14 @@ namespace Tests
         }
 
         [Fact]
-        public void J1_MainScreenWithoutThePromotionGoesToSceneZeroFirst()
+        public void MainScreenWithoutThePromotionGoesToSceneZeroFirst()
         {
             var game = new Game(scene: 1).Play("wait 0.5");
             Assert.Equal(new[] { "scene MainScreen", "scene PRIDALIN", "scene MainScreen" }, game.Said.Split('\n').Select(line => line.Trim()).Where(line => line.StartsWith("scene ")));
         }
 
         [Fact]
-        public void J2_PromotionAlertNoClosesItAndYesOpensItsUrl()
+        public void PromotionAlertNoClosesItAndYesOpensItsUrl()
         {
             var game = new Game().Play("wait 1.5");
             Assert.Equal("Test Alert", Text("PRIDALINStartAlert_Title_Text"));
@@ -51,7 +51,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J3_MoreButtonShowsOnceThePromotionHasItsTexture()
+        public void MoreButtonShowsOnceThePromotionHasItsTexture()
         {
             new Game();
             Assert.False(Find("MoreButton").activeSelf);
@@ -61,7 +61,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J4_TappingTheTitlePopsItAndPlaysTheTitleClip()
+        public void TappingTheTitlePopsItAndPlaysTheTitleClip()
         {
             var game = new Game().Play("wait 3");
             int mark = game.Mark;
@@ -73,7 +73,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J5_SettingsDropTheButtonsDownAndFoldThemBack()
+        public void SettingsDropTheButtonsDownAndFoldThemBack()
         {
             new Game().Play("wait 1", "tap Setting", "wait 1");
             foreach (var (name, y) in new[] { ("MultiLanguage", -1.5f), ("shopMenu", -3f), ("Sound", -4.5f) })
@@ -87,7 +87,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J6_SoundButtonTogglesTheVolumeAndKeepsIt()
+        public void SoundButtonTogglesTheVolumeAndKeepsIt()
         {
             var game = new Game().Play("wait 1", "tap Setting", "wait 1", "tap Sound");
             Assert.Equal(0, AudioListener.volume);
@@ -100,7 +100,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J7_ShopMenuOpensAndItsButtonsCallTheirMethods()
+        public void ShopMenuOpensAndItsButtonsCallTheirMethods()
         {
             var game = new Game().Play("wait 1.5", "tap Setting", "wait 1", "tap shopMenu");
             Assert.True(Find("ShopMenu").activeSelf);
@@ -113,7 +113,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J8_ChoosingALanguagePutsItsTitleOn()
+        public void ChoosingALanguagePutsItsTitleOn()
         {
             new Game().Play("wait 1", "tap Setting", "wait 1", "tap MultiLanguage");
             Assert.True(Find("French").activeInHierarchy);
@@ -124,7 +124,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J9_PlayGoesToTheGarage()
+        public void PlayGoesToTheGarage()
         {
             var game = new Game().Play("tap PlayButton");
             Assert.True(Script<ParticleSystem>("PlayParticle").isPlaying);
@@ -134,7 +134,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J10_BackKeyStartsTheExitPopupHomeView()
+        public void BackKeyStartsTheExitPopupHomeView()
         {
             new Game().Play("key Escape");
             Assert.True(PRIDALINExitPopupInteraction.isHomeView);

@@ -7,7 +7,7 @@ namespace Tests
     public class RacingTests
     {
         [Fact]
-        public void J22_MapButtonsLoadTheirMapAndBackGoesToTheGarage()
+        public void MapButtonsLoadTheirMapAndBackGoesToTheGarage()
         {
             for (int number = 1; number <= 3; number++)
             {
@@ -21,7 +21,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J23_TappingACarShowsItAndGrowsThePlayButton()
+        public void TappingACarShowsItAndGrowsThePlayButton()
         {
             var game = Map(1).Play("tap Car_1_Image", "wait 1");
             Assert.True(Find("Car1").activeSelf);
@@ -36,7 +36,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J24_PlayCountsDownThenHoldingTheButtonDrivesTheCar()
+        public void PlayCountsDownThenHoldingTheButtonDrivesTheCar()
         {
             var game = Map(1).Play("tap Car_1_Image", "wait 1", "tap PlayButton", "wait 0.6");
             Assert.Equal("3", Text("CountText"));
@@ -50,7 +50,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J25_BackFromAMapGoesToTheMapChoice()
+        public void BackFromAMapGoesToTheMapChoice()
         {
             Map(1).Play("tap BackToMap", "wait 1");
             Assert.Equal("UI_SCENE_CARRACING", Application.loadedLevelName);
