@@ -1,5 +1,4 @@
 using PRIDALIN;
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -35,8 +34,6 @@ public class DragScriptForMainCamera : MonoBehaviour
     public static int isComplete = 0;
 
     public ParticleSystem accessoriesParticle, carSpoilerParticle, fanStockParticle, carHornParticle;
-
-    static Action na;
 
     void Update()
     {
