@@ -57,7 +57,7 @@ namespace Example
                     }
                     break;
                 case "touch":
-                    if (ScreenPoint(arg) is Vector3 touch)
+                    if (words.Length > 2 && ScreenPoint(arg) is Vector3 touch)
                     {
                         Engine.Touches.Add(touch);
                         Engine.Run(Number(words[2]));

@@ -119,7 +119,7 @@ public AudioClip batteryClip;
 			DragScript.trans.position = new  Vector3 (30.56f,3.25f,.5f);
 			DragScript.noDragableWhenHit = true;
 			if(batteryPercent<=100){
-				if(batteryPercent>33f && batteryPercent<66){
+				if(batteryPercent>33f && batteryPercent<=66){
 					percentOfBatteryText.text ="||||||";
 				}else if(batteryPercent>66){
 					percentOfBatteryText.text ="||||||||";

@@ -28,6 +28,11 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
     }
 
+    public static class Mathf
+    {
+        public static float Max(float a, float b) => Math.Max(a, b);
+    }
+
     public static class Screen
     {
         public static int width => 1280;

@@ -17,7 +17,7 @@ public class BackToMainScreen : MonoBehaviour
 	}
 	void OnMouseUp()
 	{
-		transform.localScale = new Vector3(pos.x - 0.1f, pos.y - 0.1f, pos.z);
+		transform.localScale = pos;
 	}
 	void OnMouseUpAsButton()
 	{
@@ -28,7 +28,7 @@ public class BackToMainScreen : MonoBehaviour
 
 	IEnumerator ScalingOfButton(Transform trans)
 	{
-		transform.localScale = new Vector3(pos.x - 0.1f, pos.y - 0.1f, pos.z);
+		transform.localScale = pos;
 		Vector3 tempScale = trans.localScale;
 		trans.localScale *= 0.9f;		
 		yield return new WaitForSeconds(0.05f);		

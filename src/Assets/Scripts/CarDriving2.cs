@@ -179,7 +179,7 @@ public class CarDriving2 : MonoBehaviour
 			speed1 -= ((Time.deltaTime) - .03f);
 			Car1Speeder += ((Time.deltaTime) - .03f );
 			AudioManager.Instance.StopCar1Sound();
-			car1.position = Vector3.MoveTowards(car1.position, roadsPoint[mover1].position,	speed1 * Car1Speeder );
+			car1.position = Vector3.MoveTowards(car1.position, roadsPoint[mover1].position,	Mathf.Max(speed1, 0f) * Car1Speeder );
 			car1.LookAt(roadsPoint[mover1]);
 			
 			if(car1.position == roadsPoint[mover1].position)
@@ -202,7 +202,7 @@ public class CarDriving2 : MonoBehaviour
 			Car2Speeder += ((Time.deltaTime) - .03f );
 			AudioManager.Instance.StopCar2Sound();
 
-			car2.position = Vector3.MoveTowards(car2.position, roadsPoint[mover2].position, speed2 * Car2Speeder);
+			car2.position = Vector3.MoveTowards(car2.position, roadsPoint[mover2].position, Mathf.Max(speed2, 0f) * Car2Speeder);
 			car2.LookAt(roadsPoint[mover2]);
 			
 			if(car2.position == roadsPoint[mover2].position)
@@ -224,7 +224,7 @@ public class CarDriving2 : MonoBehaviour
 			Car3Speeder += ((Time.deltaTime) - .03f );
 			AudioManager.Instance.StopCar3Sound();
 			
-			car3.position = Vector3.MoveTowards(car3.position, roadsPoint[mover3].position,	speed3 * Car3Speeder);
+			car3.position = Vector3.MoveTowards(car3.position, roadsPoint[mover3].position,	Mathf.Max(speed3, 0f) * Car3Speeder);
 			car3.LookAt(roadsPoint[mover3]);
 			
 			if(car3.position == roadsPoint[mover3].position)
@@ -246,7 +246,7 @@ public class CarDriving2 : MonoBehaviour
 			Car4Speeder += ((Time.deltaTime) - .03f );
 			AudioManager.Instance.StopCar4Sound();
 			
-			car4.position = Vector3.MoveTowards(car4.position, roadsPoint[mover4].position,	speed4 * Car4Speeder);
+			car4.position = Vector3.MoveTowards(car4.position, roadsPoint[mover4].position,	Mathf.Max(speed4, 0f) * Car4Speeder);
 			car4.LookAt(roadsPoint[mover4]);
 			
 			if(car4.position == roadsPoint[mover4].position)

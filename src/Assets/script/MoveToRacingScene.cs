@@ -21,7 +21,7 @@ public class MoveToRacingScene : MonoBehaviour {
 	
 	void OnMouseUp()
 	{
-		transform.localScale = new Vector3(pos.x - 0.1f,pos.y-0.1f,pos.z);
+		transform.localScale = pos;
 	}
 	
 	void OnMouseUpAsButton()
@@ -38,7 +38,7 @@ public class MoveToRacingScene : MonoBehaviour {
 	
 	IEnumerator ButtonEffect()
 	{
-		transform.localScale = new Vector3(pos.x - 0.1f,pos.y-0.1f,pos.z);
+		transform.localScale = pos;
 		transform.localScale = new Vector3(transform.localScale.x - 0.2f,transform.localScale.y-0.2f,transform.localScale.z);
 		yield return new WaitForSeconds(0.3f);
 		transform.localScale = new Vector3(transform.localScale.x + 0.2f,transform.localScale.y+0.2f,transform.localScale.z);

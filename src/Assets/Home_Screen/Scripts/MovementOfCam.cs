@@ -107,6 +107,7 @@ public class MovementOfCam : MonoBehaviour
                             mainCamera.SetActive(false);
                             AudioManager.Instance.VocalClip(0);
                         });
+                        break;
                     }
                 }
             }
@@ -118,7 +119,7 @@ public class MovementOfCam : MonoBehaviour
         {
             speed = i - currentRoom;
         }
-        else if (currentRoom > i)
+        else
         {
             speed = currentRoom - i;
         }
@@ -326,7 +327,7 @@ public class MovementOfCam : MonoBehaviour
         c.a = 0f;
         for (int i = 0; i < 10; i++)
         {
-            c.a += 0;
+            c.a += .1f;
             fadeMaterial.color = c;
             yield return new WaitForSeconds(.1f); 
         }

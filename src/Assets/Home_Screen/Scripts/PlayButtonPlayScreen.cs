@@ -25,13 +25,13 @@ public class PlayButtonPlayScreen : MonoBehaviour
     {
         if (InputX.enabled == true)
         {
-            transform.localScale = new Vector3(pos.x - .1f, pos.y - .1f, pos.z);
+            transform.localScale = pos;
         }
     }
 
     void OnMouseUpAsButton()
     {
-        transform.localScale = new Vector3(pos.x - .1f, pos.y - .1f, pos.z);
+        transform.localScale = pos;
         if (InputX.enabled == true)
         {
             ButtonParticle.Play();

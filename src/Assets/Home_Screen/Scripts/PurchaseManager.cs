@@ -120,7 +120,7 @@ public class PurchaseManager : MonoBehaviour
                                 noOfActive++;                                
 
                                 purchaseTireQuad.GetComponent<Renderer>().material = newTireMate[index];
-                                purchaseTireBox.GetComponent<Renderer>().material = newTireMate[index];
+                                purchaseTireBox.GetComponent<Renderer>().material = newTireMate[index + 1];
                                 index++;                            
                                 points -= tirePrice;
                                 PointsManager.totalPoints = points;

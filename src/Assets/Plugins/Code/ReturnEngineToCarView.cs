@@ -28,12 +28,12 @@ public class ReturnEngineToCarView : MonoBehaviour
 
     void OnMouseUp()
     {
-        transform.localScale = new Vector3(pos.x - .1f, pos.y - .1f, pos.z);
+        transform.localScale = pos;
     }
 
     void OnMouseUpAsButton()
     {
-        transform.localScale = new Vector3(pos.x - .1f, pos.y - .1f, pos.z);
+        transform.localScale = pos;
         if (InputX.enabled == true)
         {
             StartCoroutine(ScalingOfButton(transform));

@@ -104,7 +104,7 @@ public class ServiceHandler : MonoBehaviour
 		{
 			MovementOfCam.speed=i-MovementOfCam.currentRoom;
 				}
-		else if(MovementOfCam.currentRoom > i)
+		else
 				{
 			MovementOfCam.speed=MovementOfCam.currentRoom-i;
 			

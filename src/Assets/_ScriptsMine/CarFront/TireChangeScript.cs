@@ -136,7 +136,7 @@ public class TireChangeScript : MonoBehaviour {
 					else if(DragScriptForTire.nameOfDragObj=="Tire9")
 					{
 						MovementOfCam.Car.GetChild(3).GetChild(1).gameObject.GetComponent<MeshFilter>().mesh=tiresMat[8];
-						tirePopUpForActiveFalse.SetActive(false);
+						StartCoroutine(HideServiceEffect(tirePopUpForActiveFalse));
 					}
 					else if(DragScriptForTire.nameOfDragObj=="Tire10")
 					{

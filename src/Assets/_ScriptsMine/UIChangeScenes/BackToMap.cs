@@ -15,11 +15,11 @@ public class BackToMap : MonoBehaviour
 	}
 	void OnMouseUp()
 	{
-		transform.localScale=new Vector3(pos.x-0.1f,pos.y-0.1f,pos.z);
+		transform.localScale=pos;
 	}
 	void OnMouseUpAsButton()
 	{
-		transform.localScale=new Vector3(pos.x-0.1f,pos.y-0.1f,pos.z);
+		transform.localScale=pos;
 		if(InputX.enabled)
 		{
 			AudioManager.Instance.PlayOneShotAudio(ButtonClip);

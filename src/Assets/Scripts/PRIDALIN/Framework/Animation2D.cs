@@ -14,7 +14,7 @@ namespace PRIDALIN
         {
             public Transform target;
             public AnimationMode mode;
-            public Vector3 from, to;
+            public Vector3 from, to, axes;
             public float startsAt, duration, elapsed;
             public bool delayed, realTime;
             public PRIDALINAnimationCurve curve;
@@ -39,7 +39,7 @@ namespace PRIDALIN
                 runner = go.AddComponent<Animation2D>();
             }
             runner.tweens.RemoveAll(t => t.target == target && t.mode == mode);
-            runner.tweens.Add(new Tween { target = target, mode = mode, to = to, realTime = ignoreTimeScale, startsAt = Now(ignoreTimeScale) + delay, delayed = delay > 0, duration = duration, curve = curve, from = Get(target, mode) });
+            runner.tweens.Add(new Tween { target = target, mode = mode, to = to, realTime = ignoreTimeScale, startsAt = Now(ignoreTimeScale) + delay, delayed = delay > 0, duration = duration, curve = curve, from = Get(target, mode), axes = axes });
         }
 
         static Vector3 Get(Transform t, AnimationMode mode)
@@ -53,8 +53,10 @@ namespace PRIDALIN
             }
         }
 
-        static void Set(Transform t, AnimationMode mode, Vector3 value)
+        // Only the axes the mask holds move; the others keep the transform's own value.
+        static void Set(Transform t, AnimationMode mode, Vector3 value, Vector3 axes)
         {
+            value = Vector3.Scale(value, axes) + Vector3.Scale(Get(t, mode), Vector3.one - axes);
             switch (mode)
             {
                 case AnimationMode.Position: t.position = value; break;
@@ -100,13 +102,13 @@ namespace PRIDALIN
                 {
                     // The last step lands exactly on from*(1-c) + to*c, so a linear curve ends exactly on the target.
                     float c = Evaluate(tween.curve, 1);
-                    Set(tween.target, tween.mode, tween.from * (1 - c) + tween.to * c);
+                    Set(tween.target, tween.mode, tween.from * (1 - c) + tween.to * c, tween.axes);
                     tweens.Remove(tween);
                 }
                 else
                 {
                     float t = Math.Min(tween.elapsed / tween.duration, 1);
-                    Set(tween.target, tween.mode, tween.from + (tween.to - tween.from) * Evaluate(tween.curve, t));
+                    Set(tween.target, tween.mode, tween.from + (tween.to - tween.from) * Evaluate(tween.curve, t), tween.axes);
                 }
             }
         }

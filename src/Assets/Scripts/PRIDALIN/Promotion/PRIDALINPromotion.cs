@@ -57,7 +57,7 @@ public class PRIDALINStartAlert : PRIDALINSingleton<PRIDALINStartAlert> {
         }
         else if (Instance != this) //there is already an instance, so we'll destroy this
         {
-            Destroy(this); //destroy this manager, as we are trying to create another instance of this object
+            Destroy(gameObject); //destroy this manager, as we are trying to create another instance of this object
         }
     }
     void Start()

@@ -29,7 +29,6 @@ public class AdsUIManager : MonoBehaviour {
         }
         PRIDALINPromotionExtraConfig.Instance.SetConfig(button_sound, 1f);
         TitleFun();
-        PRIDALINLocalizationController.Instance.languageChanged += TitleFun;
 
         PRIDALINPromotion.Instance.AtGameStart();
 
@@ -45,7 +44,7 @@ public class AdsUIManager : MonoBehaviour {
     }
     void OnEnable()
     {
-       
+        PRIDALINLocalizationController.Instance.languageChanged += TitleFun;
     }
     public void PurchaseSuccess(string id)
     {

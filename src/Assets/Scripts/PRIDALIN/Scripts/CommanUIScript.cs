@@ -36,10 +36,10 @@ public class CommanUIScript : MonoBehaviour
 
             if (transform.name == "shopMenu")
             {
-                transform.localScale = new Vector3(pos.x - 0.1f, pos.y - 0.1f, pos.z);
+                transform.localScale = pos;
             }
             else if (transform.name == "MultiLanguage"){
-                transform.localScale = new Vector3(pos.x - 0.1f, pos.y - 0.1f, pos.z);
+                transform.localScale = pos;
             }
         }
     }
@@ -50,10 +50,10 @@ public class CommanUIScript : MonoBehaviour
         {
             if (transform.name == "shopMenu")
             {
-                transform.localScale = new Vector3(pos.x - 0.1f, pos.y - 0.1f, pos.z);
+                transform.localScale = pos;
             }
             else if (transform.name == "MultiLanguage"){
-                transform.localScale = new Vector3(pos.x - 0.1f, pos.y - 0.1f, pos.z);
+                transform.localScale = pos;
             }
         }
         if (!InputX.enabled)

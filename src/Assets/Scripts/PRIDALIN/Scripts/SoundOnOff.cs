@@ -43,7 +43,7 @@ public class SoundOnOff : MonoBehaviour
     {
         if (InputX.enabled)
         {
-            transform.localScale = new Vector3(pos.x - 0.1f, pos.y - 0.1f, pos.z);
+            transform.localScale = pos;
         }
     }
 
@@ -52,7 +52,7 @@ public class SoundOnOff : MonoBehaviour
         if (InputX.enabled)
         {
             StartCoroutine(ScalingOfButton());
-            transform.localScale = new Vector3(pos.x - 0.1f, pos.y - 0.1f, pos.z);
+            transform.localScale = pos;
             AudioManager.Instance.PlayOneShotAudio(ButtonClip);
         }
     }
