@@ -117,7 +117,8 @@ namespace UnityEngine
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
         public Quaternion rotation { get; set; } = Quaternion.identity;
-        public Vector3 lossyScale => parentTransform is null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale);
+        // World scale is localScale: parents' scale is left out here as in position and the box colliders.
+        public Vector3 lossyScale => localScale;
 
         // World position is the parent's world position plus localPosition (parents' rotation and scale left out).
         public Vector3 position
